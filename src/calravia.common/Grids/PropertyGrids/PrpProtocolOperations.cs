@@ -35,7 +35,7 @@ namespace calravia.common.Grids.PropertyGrids
 			ReadOnlyVisual = ReadOnlyVisuals.ReadOnlyFeel;
 			DefaultFeel = GetRegisteredFeel("list");
 			DrawingManager = DrawManagers.CustomDrawManager;
-			DrawManager = new LightColorDrawManager();
+			DrawManager = new ProtocolDrawManager();
 			DrawManager.Grid.SelectedBackColor = Color.LightGray;
 			DrawManager.Grid.SelectedNotFocusedBackColor = Color.LightGray;
 			HighlightedTextColor = Color.Black;

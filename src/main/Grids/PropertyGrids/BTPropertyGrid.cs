@@ -8,11 +8,9 @@ using Skybound.VisualTips;
 using Skybound.VisualTips.Rendering;
 using DevComponents.DotNetBar;
 
-using calravia.common.utils;
 using calravia.BTUtils;
 using calravia.BTUtils.validation;
 using VisualHint.SmartPropertyGrid.Feels;
-using calravia.BTUtils.Log;
 
 #endregion
 
@@ -22,7 +20,7 @@ namespace calravia.common.Grids.PropertyGrids
 	/// Base SmartPropertyGrid for all the others.
 	/// Don't use this class directly
 	/// </summary>
-	public abstract class BTPropertyGrid : PropertyGrid, IBTView
+	public abstract class BTPropertyGrid : VisualHint.SmartPropertyGrid.PropertyGrid, IBTView
 	{
         [Obsolete]
         public abstract bool CheckValidity();
@@ -268,7 +266,7 @@ namespace calravia.common.Grids.PropertyGrids
         {
             for (int i = 0; i < repet; i++)
             {
-                Image img = Image.FromFile(Application.StartupPath + @"\icons\" + imageFileName);
+                Image img = Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "icons", imageFileName));
                 ImageListValues[imageListIndex].Images.Add(img);
             }
         }
