@@ -23,7 +23,7 @@ namespace Example
 
 		public override void SetData ( object data )
 		{
-			_port = 8080 + (int) data * 30000;
+			_port = 8080 + (int) data * 45000;
 		}
 
 		public override bool CheckValidity ()

@@ -183,6 +183,7 @@ namespace VisualHint.SmartPropertyGrid
         private Property _editing;
         private int _updating;
         private int _scrollY;
+        private bool _syncingScroll;
 
         public event InPlaceCtrlVisibleEventHandler InPlaceCtrlVisible;
 
@@ -205,7 +206,7 @@ namespace VisualHint.SmartPropertyGrid
             DefaultFeel = GetRegisteredFeel("editbox");
             DrawManager = new DotnetDrawManager();
             _vScroll.Visible = false;
-            _vScroll.ValueChanged += delegate { _scrollY = _vScroll.Value; UpdateView(); };
+            _vScroll.ValueChanged += delegate { if (!_syncingScroll) ScrollTo(_vScroll.Value); };
             Controls.Add(_vScroll);
         }
 
@@ -480,12 +481,19 @@ namespace VisualHint.SmartPropertyGrid
             int contentHeight = rows.Count == 0 ? 0 : rows[rows.Count - 1].Top + rows[rows.Count - 1].Height;
             int maxScroll = Math.Max(0, contentHeight - RowsHeight);
             _scrollY = Math.Max(0, Math.Min(_scrollY, maxScroll));
+            _syncingScroll = true;
             _vScroll.Visible = maxScroll > 0;
             _vScroll.SetBounds(ClientSize.Width - _vScroll.Width, 0, _vScroll.Width, RowsHeight);
-            _vScroll.Maximum = contentHeight;
-            _vScroll.LargeChange = Math.Max(1, RowsHeight);
-            _vScroll.SmallChange = RowHeight;
-            _vScroll.Value = _scrollY;
+            if (maxScroll > 0)
+            {
+                // LargeChange never exceeds Maximum on the way, so the last value reached is maxScroll.
+                _vScroll.LargeChange = 1;
+                _vScroll.Maximum = contentHeight - 1;
+                _vScroll.LargeChange = Math.Max(1, RowsHeight);
+                _vScroll.SmallChange = RowHeight;
+                _vScroll.Value = _scrollY;
+            }
+            _syncingScroll = false;
             if (_inPlace != null)
             {
                 _inPlace.Visible = false;
