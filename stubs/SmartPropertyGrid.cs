@@ -649,7 +649,6 @@ namespace VisualHint.SmartPropertyGrid
             if (feel == GetRegisteredFeel("trackbar"))
             {
                 PropInPlaceTrackbar trackbar = new PropInPlaceTrackbar();
-                trackbar.Value = Math.Max(trackbar.Minimum, Math.Min(trackbar.Maximum, Convert.ToInt32(p.Value.DisplayString)));
                 trackbar.ValueChanged += delegate { if (trackbar.RealtimeChange) Commit(); };
                 trackbar.MouseUp += delegate { Commit(); };
                 _inPlace = trackbar;
@@ -658,7 +657,6 @@ namespace VisualHint.SmartPropertyGrid
             {
                 TextBox textBox = new TextBox();
                 textBox.BorderStyle = BorderStyle.None;
-                textBox.Text = p.Value.DisplayString;
                 textBox.KeyDown += delegate(object sender, KeyEventArgs k)
                 {
                     if (k.KeyCode != Keys.Enter)
@@ -669,6 +667,7 @@ namespace VisualHint.SmartPropertyGrid
                 _inPlace = textBox;
             }
             _editing = p;
+            ShowInPlaceValue();
             p.InPlaceCtrlInAction = _inPlace;
             Controls.Add(_inPlace);
             UpdateView();
@@ -688,6 +687,16 @@ namespace VisualHint.SmartPropertyGrid
             _editing = null;
             Controls.Remove(inPlace);
             inPlace.Dispose();
+        }
+
+        // Puts the edited value into the in-place control (a trackbar keeps it within its range).
+        private void ShowInPlaceValue()
+        {
+            TrackBar trackbar = _inPlace as TrackBar;
+            if (trackbar != null)
+                trackbar.Value = Math.Max(trackbar.Minimum, Math.Min(trackbar.Maximum, Convert.ToInt32(_editing.Value.DisplayString)));
+            else
+                _inPlace.Text = _editing.Value.DisplayString;
         }
 
         private string InPlaceText()
@@ -719,13 +728,7 @@ namespace VisualHint.SmartPropertyGrid
             _editing.Value.SetValue(value);
             OnPropertyChanged(new PropertyChangedEventArgs(e));
             if (_inPlace != null && InPlaceText() != _editing.Value.DisplayString)
-            {
-                TrackBar trackbar = _inPlace as TrackBar;
-                if (trackbar != null)
-                    trackbar.Value = Math.Max(trackbar.Minimum, Math.Min(trackbar.Maximum, Convert.ToInt32(_editing.Value.DisplayString)));
-                else
-                    _inPlace.Text = _editing.Value.DisplayString;
-            }
+                ShowInPlaceValue();
             Invalidate();
         }
 
