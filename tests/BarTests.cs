@@ -69,6 +69,7 @@ namespace Tests
 				UIButton[] shown = buttons.Where(b => b.Visible).ToArray();
 				Assert.Equal(new[] { "uiButtonAddPage", "uiButtonRemovePage", "uiButtonRenamePage" }, shown.Select(b => b.Name));
 				Assert.All(buttons, b => Assert.Equal(new Size(24, 24), b.Image.Size));
+				Assert.Equal(buttons.Length, buttons.Select(b => b.Name).Distinct().Count());
 
 				foreach (UIButton button in shown)
 					button.PerformClick();

@@ -30,6 +30,7 @@ namespace Tests
 			PrpProtocolOperations log = new PrpProtocolOperations(true);
 			using (Ui.Show(log, 400, 120))
 			{
+				Assert.True(log.Categorized);
 				Assert.Equal(14, log.imgList.Images.Count);
 				log.StartOperationGroup("Group");
 				log.AddOperation(MessageType.OpStart, "start");
@@ -54,6 +55,8 @@ namespace Tests
 				Assert.Equal(0, log.LeftColumnWidth);
 				log.Clear();
 				Assert.Null(log.FindProperty(0));
+				log.AddOperation(MessageType.Info, "after clear", true);
+				Assert.Equal("after clear", log.FindProperty(0).Property.DisplayName);
 			}
 		}
 
@@ -122,6 +125,12 @@ namespace Tests
 			AssertNear(Color.Orange, EndOfLabel(grid, grid.Wa));
 			AssertNear(Color.LightSalmon, EndOfLabel(grid, grid.Sp));
 			AssertNear(Color.LightGray, EndOfLabel(grid, grid.Disabled));
+
+			PropertyEnumerator sub = grid.AppendSubCategory(grid.FindProperty(0), 99, "Sub");
+			sub.Property.Tag = PropertyStatusTags.SP;
+			using (Bitmap bitmap = new Bitmap(100, 20))
+			using (Graphics g = Graphics.FromImage(bitmap))
+				grid.DrawManager.DrawSubCategoryLabelBackground(g, 0, new Rectangle(0, 0, 100, 20), sub);
 		}
 
 		[Fact]

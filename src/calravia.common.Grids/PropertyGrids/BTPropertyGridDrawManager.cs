@@ -607,6 +607,7 @@ namespace calravia.common.Grids.PropertyGrids
                 {
                     case PropertyStatusTags.OK:
                     case PropertyStatusTags.RO:
+                    case PropertyStatusTags.SP:
                         if (enumSelf.Property.Selected)
                         {
                             if (Grid.GridContainsFocus || enumSelf.Property.InPlaceCtrlInAction != null)

@@ -511,7 +511,7 @@ namespace calravia.common.Grids.Misc
       this.uiButtonMoveDown.ImageSize = new System.Drawing.Size(24, 24);
       this.uiButtonMoveDown.Location = new System.Drawing.Point(336, 3);
       this.uiButtonMoveDown.Margin = new System.Windows.Forms.Padding(1, 3, 1, 3);
-      this.uiButtonMoveDown.Name = "uiButtonPopulate";
+      this.uiButtonMoveDown.Name = "uiButtonMoveDown";
       this.uiButtonMoveDown.Office2007ColorScheme = Janus.Windows.UI.Office2007ColorScheme.Silver;
       this.uiButtonMoveDown.ShowFocusRectangle = false;
       this.uiButtonMoveDown.Size = new System.Drawing.Size(36, 34);

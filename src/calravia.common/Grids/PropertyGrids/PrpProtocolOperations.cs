@@ -46,6 +46,7 @@ namespace calravia.common.Grids.PropertyGrids
 			GridBackColor = Color.WhiteSmoke;
 			Font = new Font("Tahoma", 9.0F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
 
+			_categorized = categorized;
 			if ( categorized )
 			{
 				LeftColumnWidth = DefLeftColumnWidth;
@@ -67,6 +68,7 @@ namespace calravia.common.Grids.PropertyGrids
 
 			ResetID ();
 			_prpListModel.Clear ();
+			_root = null;
 		}
 
 		public enum PrpGridMessageType
