@@ -123,13 +123,13 @@ namespace Example
 			_log.StartOperationGroup(action);
 			try
 			{
-				_log.AddOperation(MessageType.OpStart, action);
+				_log.AddOperation(MessageType.OpStart, action, true);
 				work();
-				_log.AddOperation(MessageType.OpStepOK, _pages.UiTab.Tabs.Count + " pages");
+				_log.AddOperation(MessageType.OpStepOK, _pages.UiTab.Tabs.Count + " pages", true);
 			}
 			catch ( Exception ex )
 			{
-				_log.AddOperation(MessageType.Error, action + ": " + ex.Message);
+				_log.AddOperation(MessageType.Error, action + ": " + ex.Message, true);
 			}
 			_log.EndOperationGroup(action + " ended");
 		}
