@@ -12,18 +12,15 @@ namespace calravia.common.Grids
         {
             string msg = string.Empty;
 
-            BTPropertyTag btTag = new BTPropertyTag(PropertyStatusTags.OK);
             if (currentNodeStatus.ItemHasError(id, ref msg))
             {
-                btTag = new BTPropertyTag(PropertyStatusTags.KO, msg);
-                return btTag;
+                return new BTPropertyTag(PropertyStatusTags.KO, msg);
             }
             if (currentNodeStatus.ItemHasWarning(id, ref msg))
             {
-                btTag = new BTPropertyTag(PropertyStatusTags.WA, msg);
-                return btTag;
+                return new BTPropertyTag(PropertyStatusTags.WA, msg);
             }
-            return btTag;
+            return new BTPropertyTag(PropertyStatusTags.OK);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace calravia.common.Grids.GridEXes
             this.Dock = System.Windows.Forms.DockStyle.Fill;
             this.FocusCellFormatStyle.BackColor = System.Drawing.Color.LightGray;
             this.FocusStyle = FocusStyle.ItemFocus;
-            this.Font = new Font("Tahoma", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new Font("Tahoma", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.GridLineColor = System.Drawing.Color.DimGray;
             this.GridLineStyle = GridLineStyle.Dotted;
             this.GroupByBoxVisible = false;

@@ -112,7 +112,7 @@ namespace calravia.common.Grids.PropertyGrids
             LeftColumnWidth = 12;
             DrawManager.Grid.LabelColumnWidthRatio = 0.35;
 
-            Font = new Font("Tahoma", 9.0F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            Font = new Font("Tahoma", 9.0F, FontStyle.Regular, GraphicsUnit.Point, 0);
             Location = new Point(3, 3);
 
             this.ColumnsLock = true;
@@ -356,10 +356,8 @@ namespace calravia.common.Grids.PropertyGrids
 		{
 			if (!vtp.IsTipDisplayed)
 			{
-				Control c = inPlaceControl;
-
 				// Get the control to display the visual tip at.
-				if (c != null)
+				if (inPlaceControl != null)
 				{
 					Color txtcolor = Color.Black;
 					switch (level)
@@ -383,8 +381,8 @@ namespace calravia.common.Grids.PropertyGrids
 					vtp.SetVisualTip(pEnum, visualTip);
 
 					// Get the screen coordinates of the control, and show the tip.
-					Rectangle r = c.RectangleToScreen(inPlaceControl.ClientRectangle);
-					vtp.ShowTip(visualTip, r, c, VisualTipDisplayOptions.Attention | VisualTipDisplayOptions.Underline | VisualTipDisplayOptions.Fade);
+					Rectangle r = inPlaceControl.RectangleToScreen(inPlaceControl.ClientRectangle);
+					vtp.ShowTip(visualTip, r, inPlaceControl, VisualTipDisplayOptions.Attention | VisualTipDisplayOptions.Underline | VisualTipDisplayOptions.Fade);
 				}
 			}
 		}

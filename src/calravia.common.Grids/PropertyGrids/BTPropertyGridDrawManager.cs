@@ -454,8 +454,7 @@ namespace calravia.common.Grids.PropertyGrids
                         {
                             if (Grid.GridContainsFocus || enumSelf.Property.InPlaceCtrlInAction != null)
                             {
-                                Color c = Grid.SelectedBackColor;
-                                backBrush = new SolidBrush(c);
+                                backBrush = new SolidBrush(Grid.SelectedBackColor);
                             }
                             else
                             {
@@ -546,8 +545,7 @@ namespace calravia.common.Grids.PropertyGrids
                 {
                     if (Grid.GridContainsFocus || enumSelf.Property.InPlaceCtrlInAction != null)
                     {
-                        Color c = Grid.SelectedBackColor;
-                        backBrush = new SolidBrush(c);
+                        backBrush = new SolidBrush(Grid.SelectedBackColor);
                     }
                     else
                     {
@@ -612,8 +610,7 @@ namespace calravia.common.Grids.PropertyGrids
                         {
                             if (Grid.GridContainsFocus || enumSelf.Property.InPlaceCtrlInAction != null)
                             {
-                                Color c = Grid.SelectedBackColor;
-                                backBrush = new SolidBrush(c);
+                                backBrush = new SolidBrush(Grid.SelectedBackColor);
                             }
                             else
                             {

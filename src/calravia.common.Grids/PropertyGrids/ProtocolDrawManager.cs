@@ -35,8 +35,7 @@ namespace calravia.common.Grids.PropertyGrids
                 {
                     if (( Grid.GridContainsFocus || enumSelf.Property.InPlaceCtrlInAction != null))
                     {
-                        Color color = Grid.SelectedBackColor;
-                        brush = new SolidBrush(color);	
+                        brush = new SolidBrush(Grid.SelectedBackColor);
                     }
                     else
                     {

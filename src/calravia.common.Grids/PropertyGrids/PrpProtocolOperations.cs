@@ -44,7 +44,7 @@ namespace calravia.common.Grids.PropertyGrids
 			PropertyVerticalMargin = 15;
 			GridColor = Color.Gray;
 			GridBackColor = Color.WhiteSmoke;
-			Font = new Font("Tahoma", 9.0F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			Font = new Font("Tahoma", 9.0F, FontStyle.Regular, GraphicsUnit.Point, 0);
 
 			_categorized = categorized;
 			if ( categorized )
@@ -62,7 +62,7 @@ namespace calravia.common.Grids.PropertyGrids
 			SetImages(imgList);
 		}
 
-		public void Clear ()
+		public new void Clear ()
 		{
 			base.Clear();
 
@@ -243,8 +243,7 @@ namespace calravia.common.Grids.PropertyGrids
 
 			//	Salvo il contatore di riferimento dell'operazione e dell'esito per poter 
 			//	filtrare la visualizzazione dei messaggi solo per operazione andata male
-			BTPropertyEnumerator btP = new BTPropertyEnumerator(item, prpGridMessageType);
-			_prpListModel.Add(btP);
+			_prpListModel.Add(new BTPropertyEnumerator(item, prpGridMessageType));
 
 			Graphics graphics = CreateGraphics();
 			SizeF sizeF = graphics.MeasureString(operationText, Font);
