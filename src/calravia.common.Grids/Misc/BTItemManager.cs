@@ -222,33 +222,33 @@ namespace calravia.common.Grids.Misc
 
     public void SetAddButtonEnabling(bool isEnabled) { this.uiButtonAdd.Enabled = isEnabled; }
 
-    public void SetAddButtonVisibility(bool isEnabled) { this.uiButtonAdd.Visible = isEnabled; }
+    public void SetAddButtonVisibility(bool isVisible) { this.uiButtonAdd.Visible = isVisible; }
 
     public void SetAdd2ButtonEnabling(bool isEnabled) { this.uiButtonAdd2.Enabled = isEnabled; }
 
     public void SetRemoveButtonsEnabling(bool isEnabled) { this.uiButtonRemove.Enabled = this.uiButtonRemoveAll.Enabled = isEnabled; }
   
-    public void SetRemoveButtonVisibility(bool isEnabled) { this.uiButtonRemove.Visible = this.uiButtonRemoveAll.Visible = isEnabled; }
+    public void SetRemoveButtonVisibility(bool isVisible) { this.uiButtonRemove.Visible = this.uiButtonRemoveAll.Visible = isVisible; }
 
     public void SetAddPageButtonEnabling(bool isEnabled) { this.uiButtonAddPage.Enabled = isEnabled; }
 
-    public void SetAddPageButtonVisibility(bool isEnabled) { this.uiButtonAddPage.Visible = isEnabled; }
+    public void SetAddPageButtonVisibility(bool isVisible) { this.uiButtonAddPage.Visible = isVisible; }
 
     public void SetRemovePageButtonEnabling(bool isEnabled) { this.uiButtonRemovePage.Enabled = isEnabled; }
 
-    public void SetRemovePageButtonVisibility(bool isEnabled) { this.uiButtonRemovePage.Visible = isEnabled; }
+    public void SetRemovePageButtonVisibility(bool isVisible) { this.uiButtonRemovePage.Visible = isVisible; }
 
     public void SetRenamePageButtonEnabling(bool isEnabled) { this.uiButtonRenamePage.Enabled = isEnabled; }
 
-    public void SetRenamePageButtonVisibility(bool isEnabled) { this.uiButtonRenamePage.Visible = isEnabled; }
+    public void SetRenamePageButtonVisibility(bool isVisible) { this.uiButtonRenamePage.Visible = isVisible; }
 
     public void SetMoveUpButtonEnabling(bool isEnabled) { this.uiButtonMoveUp.Enabled = isEnabled; }
 
-    public void SetMoveUpButtonVisibility(bool isEnabled) { this.uiButtonMoveUp.Visible = isEnabled; }
+    public void SetMoveUpButtonVisibility(bool isVisible) { this.uiButtonMoveUp.Visible = isVisible; }
 
     public void SetMoveDownButtonEnabling(bool isEnabled) { this.uiButtonMoveDown.Enabled = isEnabled; }
 
-    public void SetMoveDownButtonVisibility(bool isEnabled) { this.uiButtonMoveDown.Visible = isEnabled; }
+    public void SetMoveDownButtonVisibility(bool isVisible) { this.uiButtonMoveDown.Visible = isVisible; }
 
 
     private void uiButtonRemovePage_Click(object sender, System.EventArgs e)

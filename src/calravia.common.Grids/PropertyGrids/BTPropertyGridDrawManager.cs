@@ -849,12 +849,12 @@ namespace calravia.common.Grids.PropertyGrids
                         //new sign is horizontal : use bigger sign, if plus we need a line too
                         graphics.DrawRectangle(pen, r);
                         pen = new Pen(Color.Black);
-                        Point pTmp = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
-                        graphics.DrawLine(pen, pTmp.X - 2, pTmp.Y, pTmp.X + 2, pTmp.Y);
+                        Point center = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+                        graphics.DrawLine(pen, center.X - 2, center.Y, center.X + 2, center.Y);
 
                         if (!prop.Expanded)
                         {
-                            graphics.DrawLine(pen, pTmp.X, pTmp.Y - 2, pTmp.X, pTmp.Y + 2);
+                            graphics.DrawLine(pen, center.X, center.Y - 2, center.X, center.Y + 2);
                         }
                         pen.Dispose();
                     }
