@@ -84,6 +84,12 @@ namespace Tests
 				grid.SelectProperty(grid.Wa);
 				Assert.True(TipDisplayed());
 				CloseTip();
+				grid.SelectProperty(grid.Ko);
+				editor = Assert.IsType<TextBox>(grid.InPlaceControl);
+				editor.Text = "many";
+				Ui.Raise(editor, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+				Assert.Equal(Color.Red, Ui.Field<VisualTipProvider>(null, typeof(BTPropertyGrid), "vtp").Renderer.TextColor);
+				CloseTip();
 
 				grid.TrackbarScale = 5;
 				grid.SelectProperty(grid.Minutes);

@@ -264,9 +264,9 @@ namespace calravia.common.Grids.PropertyGrids
         
         protected void FillValuesIcons(string imageFileName, int imageListIndex, int repet)
         {
+            Image img = Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "icons", imageFileName));
             for (int i = 0; i < repet; i++)
             {
-                Image img = Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "icons", imageFileName));
                 ImageListValues[imageListIndex].Images.Add(img);
             }
         }
@@ -327,6 +327,7 @@ namespace calravia.common.Grids.PropertyGrids
                 // Get the control to display the visual tip at.
                 if (c != null)
                 {
+                    ((VisualTipOfficeRenderer)vtp.Renderer).TextColor = Color.Red;
                     visualTip.Text = e.Message;
                     visualTip.FooterText = null;
                     if (_warningImage != null)

@@ -486,6 +486,8 @@ namespace calravia.common.Grids.PropertyGrids
                 }
                 if (!enumSelf.Property.Enabled)
                 {
+                    if (backBrush != null)
+                        backBrush.Dispose();
                     backBrush = new LinearGradientBrush(rect, _propertyLabelBackgroundNotEnableBegin, _propertyLabelBackgroundNotEnabledEnd, LinearGradientMode.Horizontal);
 
                 }
@@ -558,6 +560,7 @@ namespace calravia.common.Grids.PropertyGrids
                 }
                 if (!enumSelf.Property.Enabled)
                 {
+                    backBrush.Dispose();
                     backBrush = new LinearGradientBrush(r, _categoryLabelBackgroundDisableBegin, _categoryLabelBackgroundDisableEnd, LinearGradientMode.BackwardDiagonal);
                 }
                 graphics.FillRectangle(backBrush, r);//fill label rect
@@ -631,6 +634,8 @@ namespace calravia.common.Grids.PropertyGrids
                 }
                 if (!enumSelf.Property.Enabled)
                 {
+                    if (backBrush != null)
+                        backBrush.Dispose();
                     backBrush = new LinearGradientBrush(rect, _subCategoryLabelBackgroundDisableBegin, _subCategoryLabelBackgroundDisableEnd, LinearGradientMode.Vertical);
                 }
                 graphics.FillRectangle(backBrush, r);//fill label rect
@@ -655,6 +660,7 @@ namespace calravia.common.Grids.PropertyGrids
             }
             Win32Calls.DrawText(graphics, prop.DisplayName, ref labelRect,
                 f, textColor, DT_VCENTER | DT_SINGLELINE | DT_NOPREFIX | DT_END_ELLIPSIS | (Grid.RightToLeft == RightToLeft.Yes ? DT_RTLREADING | DT_RIGHT : 0));
+            f.Dispose();
 
             if (DrawSelectedStateAsFocusRect)
             {
@@ -848,6 +854,7 @@ namespace calravia.common.Grids.PropertyGrids
 
                         //new sign is horizontal : use bigger sign, if plus we need a line too
                         graphics.DrawRectangle(pen, r);
+                        pen.Dispose();
                         pen = new Pen(Color.Black);
                         Point center = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
                         graphics.DrawLine(pen, center.X - 2, center.Y, center.X + 2, center.Y);

@@ -247,6 +247,7 @@ namespace calravia.common.Grids.PropertyGrids
 
 			Graphics graphics = CreateGraphics();
 			SizeF sizeF = graphics.MeasureString(operationText, Font);
+			graphics.Dispose();
 
 			item.Property.HeightMultiplier = 1;
 			if ( sizeF.Width > Width - 40 && sizeF.Width < 2 * Width - 140 )
